@@ -18,7 +18,7 @@ namespace Norvelix
         }
     }
 
-    public class LocTextsManager : MonoBehaviour
+    public class LocTextsManager : MonoBehaviour, ISelectLangListener
     {
         // systems
         private LocalizationManager m_locManager;
@@ -41,5 +41,12 @@ namespace Norvelix
                 m_locTexts[i].SetLocText(m_locManager.GetLocalizedText(lang, m_locTexts[i].m_textId));
             }
         }
+
+        #region ISelectLangListener
+        public void OnChangeLang(string langId)
+        {
+            SetTexts(langId);
+        }
+        #endregion
     }
 }

@@ -115,6 +115,7 @@ namespace Norvelix
             prePurchasePass.IAPProducts = _storeController.products.all;
             
             _storeManager.SetProducts(_storeController.products.all);
+            _storeManager.BroadcastPurchaseEvent(prePurchasePass);
         }
 
         public void OnInitializeFailed(InitializationFailureReason error)

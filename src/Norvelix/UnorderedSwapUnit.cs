@@ -33,7 +33,7 @@ namespace Norvelix
     /// parents.
     /// </summary>
     [RequireComponent(typeof(Image))]
-    public class UnorderedSwapUnit : MonoBehaviour, ISwappablePuzzleUnit<UnorderedSwapUnitData>, IToggleableUnit
+    public class UnorderedSwapUnit : MonoBehaviour, ISwappablePuzzleUnit<UnorderedSwapUnitData>, ISwapUnit
     {
         public SwapCheckerData m_checkerData;
         private UnorderedSwapUnitData m_unitData;

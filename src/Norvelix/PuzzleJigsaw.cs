@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Norvelix
+{
+    /// <summary>
+    /// Named only by an interface nothing uses; the type alone, with no members.
+    /// </summary>
+    public class PuzzleJigsaw : MonoBehaviour
+    {
+    }
+}
