@@ -34,6 +34,8 @@ public class GameScene {
 	public CScreen m_specialItemScreen;
 	public BlytheSpecialItemController m_specialItemController;
 	public CButtonScreenOpener m_closeSpecialItemButton;
+	public CScreen m_dialogScreen;
+	public BlytheDialogController m_dialogController;
 	public DialogManager m_dialogManager;
 	public BlythePurchaseWindow m_purchaseWindow;
 	public GameObject m_buyButton;
@@ -175,13 +177,33 @@ public class GameScene {
 		m_closeSpecialItemButton = Button(specialBody, "Close").AddComponent<CButtonScreenOpener>();
 		m_closeSpecialItemButton.m_buttonData = new ButtonOpenerData(CLOSE_SPECIAL_ITEM, false);
 
+		// The dialogue screen follows the puzzles; a tap on it moves the dialogue on. Two speaker
+		// slots; each dialogue's actors take them in order.
+		GameObject dialogBody;
+		m_dialogScreen = Screen("DialogScreen", true, out dialogBody);
+		m_dialogController = m_dialogScreen.gameObject.AddComponent<BlytheDialogController>();
+		m_dialogManager = dialogBody.AddComponent<DialogManager>();
+		m_dialogManager.m_duration = 1f;
+		m_dialogController.m_dialogManager = m_dialogManager;
+		for (int i = 0; i < 2; i++) {
+			GameObject slot = Child(dialogBody, "Speaker" + i);
+			DialogEntity entity = slot.AddComponent<DialogEntity>();
+			entity.m_actorImage = Child(slot, "Actor").AddComponent<Image>();
+			entity.m_actorName = Label(slot, "Name");
+			entity.m_text = Label(slot, "Line");
+			m_dialogManager.m_dialogEntities.Add(entity);
+		}
+		new TapController(dialogBody).AddTapEvent(ev => m_dialogController.NextDialog());
+
 		m_sceneController.m_screens.Add(m_puzzleScreen);
+		m_sceneController.m_screens.Add(m_dialogScreen);
 		m_sceneController.m_screens.Add(m_specialItemScreen);
 		m_sceneController.m_buttons.Add(m_closeSpecialItemButton);
 
 		m_sceneFlow = flow.AddComponent<BlytheSceneController>();
 		m_sceneFlow.m_sceneController = m_sceneController;
 		m_sceneFlow.m_gameStepObjects.Add(m_puzzleScreen.gameObject);
+		m_sceneFlow.m_gameStepObjects.Add(m_dialogScreen.gameObject);
 	}
 
 	private void BuildControllers () {
@@ -216,19 +238,6 @@ public class GameScene {
 		m_storyText = story.AddComponent<StoryTextController>();
 		m_storyText.m_storyTextView = storyView;
 		m_storyText.m_incorrectNotifIds = new string[] { "wrong_item_1", "wrong_item_2" };
-
-		// Two speaker slots; each dialogue's actors take them in order.
-		GameObject dialog = Child(m_root, "Dialog");
-		m_dialogManager = dialog.AddComponent<DialogManager>();
-		m_dialogManager.m_duration = 1f;
-		for (int i = 0; i < 2; i++) {
-			GameObject slot = Child(dialog, "Speaker" + i);
-			DialogEntity entity = slot.AddComponent<DialogEntity>();
-			entity.m_actorImage = Child(slot, "Actor").AddComponent<Image>();
-			entity.m_actorName = Label(slot, "Name");
-			entity.m_text = Label(slot, "Line");
-			m_dialogManager.m_dialogEntities.Add(entity);
-		}
 
 		// The scene controller comes last: its init starts the scene and adds its inventory.
 		m_starter = Child(m_root, "Starter").AddComponent<BlytheGameStarter>();

@@ -3,12 +3,13 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Norvelix;
 
 /// <summary>
-/// Starts the game scene as the engine would: builds it, wakes it, runs frames, and prints where
-/// the game stands. Then plays a little: the scene's dialogue and a tap on the shown puzzle.
-/// Usage: Example [save folder] (default ./saves).
+/// Starts the game scene as the engine would: builds it, wakes it, runs frames and prints where
+/// the game stands; then plays it through, tapping each puzzle solved and each dialogue on, until
+/// the ending loads. Usage: Example [save folder] (default ./saves).
 /// </summary>
 public static class Program {
 	public static int Main (string[] args) {
@@ -19,37 +20,46 @@ public static class Program {
 		Console.WriteLine("saves: " + saveFolder);
 		PrintState(scene);
 
-		// No step of the game plays the scene's dialogue yet; play it through its manager.
-		DialogManager dialog = scene.m_dialogManager;
-		dialog.Init(scene.m_starter);
-		dialog.SetDialogData(scene.m_persisters.CurrentScene.m_dialogues[0]);
-		while (dialog.NextDialog()) {
-			EngineHost.Frames(90);
-			foreach (DialogEntity speaker in dialog.m_dialogEntities) {
-				if (speaker.m_text.text.Length > 0)
-					Console.WriteLine("  " + speaker.m_actorName.text + ": " + speaker.m_text.text);
-				speaker.m_text.text = string.Empty;
-			}
+		for (int moves = 0; moves < 50 && SceneManager.GetActiveScene().name == GameScene.SCENE_NAME; moves++) {
+			if (scene.GetCurrentStep() == "PuzzleScreen")
+				SolveShownPuzzle(scene);
+			else
+				EventSystem.Click(scene.m_dialogScreen.transform.GetChild(0).gameObject);
+			scene.Settle();
+			PrintState(scene);
 		}
+		Console.WriteLine("loaded: " + SceneManager.GetActiveScene().name);
+		return SceneManager.GetActiveScene().name == "Ending" ? 0 : 1;
+	}
 
-		// Tap the units the puzzle wants selected.
+	/// <summary>
+	/// Taps the units the shown puzzle wants selected, then opens the next unsolved puzzle as the
+	/// player would.
+	/// </summary>
+	private static void SolveShownPuzzle (GameScene scene) {
 		PuzzleEntity puzzle = scene.GetShownPuzzle();
 		foreach (ToggleUnit unit in puzzle.GetComponentsInChildren<ToggleUnit>()) {
 			if (unit.m_shouldSelected)
 				EventSystem.Click(unit.gameObject);
 		}
-		EngineHost.Frames(30);
+		for (int i = 0; i < 600 && !puzzle.m_puzzleEntityData.m_hasSolved; i++)
+			EngineHost.Frame();
 		Console.WriteLine("solved " + puzzle.m_puzzleEntityData.m_id + ": " + puzzle.m_puzzleEntityData.m_hasSolved);
-		PrintState(scene);
-		return puzzle.m_puzzleEntityData.m_hasSolved ? 0 : 1;
+		PuzzleEntityData next = scene.m_persisters.CurrentScene.m_puzzleEntitiesData.Find(x => !x.m_hasSolved);
+		if (null != next)
+			scene.m_puzzleController.SwitchPuzzleEntity(next.m_id);
 	}
 
 	private static void PrintState (GameScene scene) {
 		BlytheSceneData current = scene.m_persisters.CurrentScene;
 		PuzzleEntity shown = scene.GetShownPuzzle();
-		Console.WriteLine("scene: " + current.m_sceneId + " (index " + current.m_sceneIndex + ")");
-		Console.WriteLine("step: " + scene.GetCurrentStep());
-		Console.WriteLine("puzzle: " + (shown ? shown.m_puzzleEntityData.m_id : "none"));
-		Console.WriteLine("inventory: " + string.Join(", ", scene.m_inventoryController.GetInventories().Select(x => x.m_inventoryId)));
+		Console.WriteLine("scene: " + current.m_sceneId + " (index " + current.m_sceneIndex + "), step: " + scene.GetCurrentStep()
+			+ ", puzzle: " + (shown ? shown.m_puzzleEntityData.m_id : "none")
+			+ ", inventory: " + string.Join(" ", scene.m_inventoryController.GetInventories().Select(x => x.m_inventoryId)));
+		foreach (DialogEntity speaker in scene.m_dialogManager.m_dialogEntities) {
+			if (speaker.m_text.text.Length > 0)
+				Console.WriteLine("  " + speaker.m_actorName.text + ": " + speaker.m_text.text);
+			speaker.m_text.text = string.Empty;
+		}
 	}
 }

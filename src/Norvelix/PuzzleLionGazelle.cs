@@ -55,7 +55,7 @@ namespace Norvelix
         {
             if (null == m_raft)
             {
-                var rafts = GetComponentsInChildren<LionGazelleRaft>();
+                var rafts = GetComponentsInChildren<LionGazelleRaft>(true);
                 if (rafts.Length > 0)
                 {
                     m_raft = rafts[0];
@@ -64,7 +64,7 @@ namespace Norvelix
 
             if (m_units.Count == 0)
             {
-                var temp = GetComponentsInChildren<LionGazelleUnit>();
+                var temp = GetComponentsInChildren<LionGazelleUnit>(true);
                 m_units = new List<LionGazelleUnit>(temp);
             }
 

@@ -49,7 +49,7 @@ namespace Norvelix
         {
             if (m_dials.Count == 0)
             {
-                var temp = GetComponentsInChildren<PhoneDial>();
+                var temp = GetComponentsInChildren<PhoneDial>(true);
                 m_dials = new List<PhoneDial>(temp);
             }
 

@@ -36,7 +36,7 @@ namespace Norvelix
         {
             if (m_processors.Count == 0)
             {
-                var temp = GetComponentsInChildren<SequentialProcessor>();
+                var temp = GetComponentsInChildren<SequentialProcessor>(true);
                 m_processors = new List<SequentialProcessor>(temp);
             }
 

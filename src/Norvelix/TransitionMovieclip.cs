@@ -69,6 +69,8 @@ namespace Norvelix
 
         public void Play() 
         {
+            m_curClip = 0;
+            m_counter = 0;
             SetSprite(0);
             m_isPlaying = true;
         }   

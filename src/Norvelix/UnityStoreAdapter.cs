@@ -9,13 +9,13 @@ namespace Norvelix
         private static IStoreController _storeController;
         private static IExtensionProvider _storeExtensionProvider;
 
-        private StoreManager _storeManager;
+        private static StoreManager _storeManager;
 
         public UnityStoreAdapter(StoreManager storeManager)
         {
+            _storeManager = storeManager;
             if(_storeController == null)
             {
-                _storeManager = storeManager;
                 InitializePurchasing();
             }
         }
