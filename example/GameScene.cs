@@ -332,7 +332,7 @@ public class GameScene {
 	/// <summary>
 	/// A Transitionable on obj fading its CanvasGroup in under inId and out under outId (if any).
 	/// </summary>
-	private static Transitionable AddFades (GameObject obj, string inId, string outId) {
+	public static Transitionable AddFades (GameObject obj, string inId, string outId) {
 		Transitionable transitionable = obj.AddComponent<Transitionable>();
 		transitionable.m_transitionObjects.Add(Fade(obj, inId, 1f));
 		if (outId != null)
@@ -340,7 +340,7 @@ public class GameScene {
 		return transitionable;
 	}
 
-	private static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha) {
+	public static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha) {
 		TransitionCanvasGroup fade = obj.AddComponent<TransitionCanvasGroup>();
 		fade.m_transitionId = id;
 		fade.m_canvasGroup = obj.GetComponent<CanvasGroup>();

@@ -31,9 +31,7 @@ public class ScreenTests : EngineTest {
 		GameObject obj = Child(m_root, id);
 		obj.SetActive(false);
 		GameObject body = Child(obj, "Body");
-		Transitionable fades = body.AddComponent<Transitionable>();
-		fades.m_transitionObjects.Add(Fade(body, "OnAppear", 1f));
-		fades.m_transitionObjects.Add(Fade(body, "OnDisappear", 0f));
+		GameScene.AddFades(body, "OnAppear", "OnDisappear");
 		TransitionableContainer container = obj.AddComponent<TransitionableContainer>();
 		container.m_transitionableObjects.Add(body);
 		CScreen screen = obj.AddComponent<CScreen>();
@@ -49,13 +47,6 @@ public class ScreenTests : EngineTest {
 		return screen;
 	}
 
-	private static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha) {
-		TransitionCanvasGroup fade = obj.AddComponent<TransitionCanvasGroup>();
-		fade.m_transitionId = id;
-		fade.m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		fade.m_fadeData = new FadeData(alpha, new TweenData(0.2f));
-		return fade;
-	}
 
 	private GameObject Button (string id, bool show) {
 		GameObject obj = Child(m_root, id);

@@ -16,19 +16,9 @@ public class TransitionTests : EngineTest {
 	private Transitionable Fader (string name) {
 		GameObject obj = Child(m_root, name);
 		obj.SetActive(false);
-		Transitionable transitionable = obj.AddComponent<Transitionable>();
-		transitionable.m_transitionObjects.Add(Fade(obj, "OnAppear", 1f));
-		transitionable.m_transitionObjects.Add(Fade(obj, "OnDisappear", 0f));
-		return transitionable;
+		return GameScene.AddFades(obj, "OnAppear", "OnDisappear");
 	}
 
-	private static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha) {
-		TransitionCanvasGroup fade = obj.AddComponent<TransitionCanvasGroup>();
-		fade.m_transitionId = id;
-		fade.m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		fade.m_fadeData = new FadeData(alpha, new TweenData(0.2f));
-		return fade;
-	}
 
 	private static int RunWhile (Func<bool> busy) {
 		int frames = 0;
@@ -111,7 +101,7 @@ public class TransitionTests : EngineTest {
 		transitions.Add(tImage);
 
 		GameObject group = Child(m_root, "Group");
-		transitions.Add(Fade(group, "Group", 1f));
+		transitions.Add(GameScene.Fade(group, "Group", 1f));
 
 		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
 		second.color = new Color(1f, 1f, 1f, 0f);
@@ -126,7 +116,7 @@ public class TransitionTests : EngineTest {
 		GameObject inner = Child(m_root, "Inner");
 		TransitionCustom custom = Child(m_root, "Custom").AddComponent<TransitionCustom>();
 		custom.m_transitionId = "Custom";
-		custom.m_transitionObjects.Add(Fade(inner, "InnerFade", 0f));
+		custom.m_transitionObjects.Add(GameScene.Fade(inner, "InnerFade", 0f));
 		transitions.Add(custom);
 
 		Image clipImage = Child(m_root, "Clip").AddComponent<Image>();
