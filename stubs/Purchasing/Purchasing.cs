@@ -1,6 +1,7 @@
 // Plain stand-in for the engine's in-app purchase service (UnityEngine.Purchasing). It never takes
 // money: every purchase is declined (PaymentDeclined) unless a test has called
-// UnityPurchasing.ApproveNextPurchase() for the next one. Restoring finds nothing. It answers at once.
+// UnityPurchasing.ApproveNextPurchase() for the next one. Restoring finds nothing. Initialising answers on the next frame;
+// purchases and restores answer at once.
 using System;
 using System.Collections.Generic;
 
