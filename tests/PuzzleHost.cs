@@ -10,6 +10,7 @@ using Norvelix;
 /// </summary>
 public abstract class PuzzleHost : EngineTest {
 	protected GameObject m_prefab;
+	protected GameScene m_scene;
 	protected PuzzleEntity m_entity;
 
 	/// <summary>
@@ -37,12 +38,16 @@ public abstract class PuzzleHost : EngineTest {
 		return obj;
 	}
 
+	/// <summary>
+	/// Starts the game with the prefab as the first puzzle (none built: the scene's own toggle puzzle).
+	/// </summary>
 	protected void Play () {
-		GameScene scene = GameScene.Build(m_saveFolder);
-		EngineHost.RegisterPrefab("PuzzlePrefabs/" + GameScene.TOGGLE_PUZZLE, m_prefab);
-		scene.Activate();
-		scene.Settle();
-		m_entity = scene.GetShownPuzzle();
+		m_scene = GameScene.Build(m_saveFolder);
+		if (null != m_prefab)
+			EngineHost.RegisterPrefab("PuzzlePrefabs/" + GameScene.TOGGLE_PUZZLE, m_prefab);
+		m_scene.Activate();
+		m_scene.Settle();
+		m_entity = m_scene.GetShownPuzzle();
 	}
 
 	/// <summary>

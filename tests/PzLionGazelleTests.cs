@@ -9,8 +9,7 @@ public class PzLionGazelleTests : PzPuzzleTest {
 	/// the right.
 	/// </summary>
 	public PzLionGazelleTests () {
-		GameObject root;
-		PuzzleLionGazelle puzzle = PzPrefab<PuzzleLionGazelle>(out root);
+		PuzzleLionGazelle puzzle = NewPuzzle<PuzzleLionGazelle>();
 		GameObject gen = puzzle.gameObject;
 		LionGazelleRaft raft = PzRect(gen, "Raft", Vector2.zero, new Vector2(100f, 100f)).AddComponent<LionGazelleRaft>();
 		raft.m_destinationPos = 300f;
@@ -23,7 +22,7 @@ public class PzLionGazelleTests : PzPuzzleTest {
 			unit.m_destPos = new Vector2(600f, 100f * i);
 			unit.m_unitType = i < 2 ? PuzzleLionGazelle.UNIT_TYPE_LION : PuzzleLionGazelle.UNIT_TYPE_GAZELLE;
 		}
-		PzStart(root);
+		Play();
 	}
 
 	private Vector2 Pos (string name) {

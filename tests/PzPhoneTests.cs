@@ -9,15 +9,14 @@ public class PzPhoneTests : PzPuzzleTest {
 	/// Four dials 0-3; the number is 3 then 1.
 	/// </summary>
 	public PzPhoneTests () {
-		GameObject root;
-		PuzzlePhone puzzle = PzPrefab<PuzzlePhone>(out root);
+		PuzzlePhone puzzle = NewPuzzle<PuzzlePhone>();
 		puzzle.m_number = new List<int>() { 3, 1 };
 		for (int i = 0; i < 4; i++) {
 			PhoneDial dial = PzRect(puzzle.gameObject, "Dial" + i, new Vector2(60f * i, 0f), new Vector2(50f, 50f)).AddComponent<PhoneDial>();
 			dial.m_index = i;
 			dial.m_rotationAngle = 30f * (i + 1);
 		}
-		PzStart(root);
+		Play();
 	}
 
 	private void Dial (params int[] digits) {

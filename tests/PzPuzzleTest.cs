@@ -4,28 +4,9 @@ using UnityEngine.EventSystems;
 using Norvelix;
 
 /// <summary>
-/// Plays one puzzle prefab in the example game scene: the prefab takes the place of the shipped
-/// scene data's "TogglePuzzle", so the puzzle controller spawns and inits it as the first puzzle.
+/// The puzzle host's finds and held drags for the puzzles played by rect and by name.
 /// </summary>
-public abstract class PzPuzzleTest : EngineTest {
-	protected GameScene m_scene;
-	protected PuzzleEntity m_entity;
-
-	/// <summary>
-	/// An inactive prefab root holding the PuzzleEntity, and its generator object of type T.
-	/// </summary>
-	protected static T PzPrefab<T> (out GameObject root) where T : Component {
-		root = new GameObject(GameScene.TOGGLE_PUZZLE);
-		root.SetActive(false);
-		PuzzleEntity entity = root.AddComponent<PuzzleEntity>();
-		entity.m_transitionableComponent = root.AddComponent<Transitionable>();
-		GameObject gen = Child(root, "Generator");
-		entity.m_puzzleGeneratorObjects.Add(gen);
-		T puzzle = gen.AddComponent<T>();
-		typeof(T).GetField("m_puzzleGeneratorData").SetValue(puzzle, new PuzzleGeneratorData("gen", false));
-		return puzzle;
-	}
-
+public abstract class PzPuzzleTest : PuzzleHost {
 	/// <summary>
 	/// A child unit with a rect of the given size at pos.
 	/// </summary>
@@ -35,22 +16,6 @@ public abstract class PzPuzzleTest : EngineTest {
 		rt.anchoredPosition = pos;
 		rt.sizeDelta = size;
 		return obj;
-	}
-
-	/// <summary>
-	/// Starts the game with prefab as the first puzzle (null: the scene's own toggle puzzle).
-	/// </summary>
-	protected void PzStart (GameObject prefab) {
-		m_scene = GameScene.Build(m_saveFolder);
-		if (null != prefab)
-			EngineHost.RegisterPrefab("PuzzlePrefabs/" + GameScene.TOGGLE_PUZZLE, prefab);
-		m_scene.Activate();
-		m_scene.Settle();
-		m_entity = m_scene.GetShownPuzzle();
-	}
-
-	protected bool Solved {
-		get { return m_entity.m_puzzleEntityData.m_hasSolved; }
 	}
 
 	/// <summary>

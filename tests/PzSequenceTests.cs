@@ -9,8 +9,7 @@ public class PzSequenceTests : PzPuzzleTest {
 	/// Three units; the automator shows batch 0 2, then batch 1 0 2.
 	/// </summary>
 	public PzSequenceTests () {
-		GameObject root;
-		PuzzleSequential puzzle = PzPrefab<PuzzleSequential>(out root);
+		PuzzleSequential puzzle = NewPuzzle<PuzzleSequential>();
 		GameObject procObj = Child(puzzle.gameObject, "Processor");
 		SequentialProcessor proc = procObj.AddComponent<SequentialProcessor>();
 		proc.m_sequenceAutomator = procObj.AddComponent<SequenceAutomator>();
@@ -18,7 +17,7 @@ public class PzSequenceTests : PzPuzzleTest {
 		proc.m_batchSequences.Add(Batch(1, 0, 2));
 		for (int i = 0; i < 3; i++)
 			proc.m_sequenceUnits.Add(Child(procObj, "Unit" + i).AddComponent<SequenceUnit>());
-		PzStart(root);
+		Play();
 	}
 
 	private static BatchSequenceData Batch (params int[] presses) {

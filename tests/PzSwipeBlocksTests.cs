@@ -9,8 +9,7 @@ public class PzSwipeBlocksTests : PzPuzzleTest {
 	/// The target above, sliding down once its way is clear; a block under it in the way.
 	/// </summary>
 	private void StartBlocks (SwipeAxis axis, Vector2 blockPos, params Vector2[] others) {
-		GameObject root;
-		PuzzleSwipeBlocks puzzle = PzPrefab<PuzzleSwipeBlocks>(out root);
+		PuzzleSwipeBlocks puzzle = NewPuzzle<PuzzleSwipeBlocks>();
 		GameObject gen = puzzle.gameObject;
 		GameObject target = PzRect(gen, "Target", Vector2.zero, m_size);
 		target.AddComponent<SwipeTargetUnit>().m_axis = 1;
@@ -26,7 +25,7 @@ public class PzSwipeBlocksTests : PzPuzzleTest {
 			block.m_rectTransform = (RectTransform)obj.transform;
 			puzzle.m_swipeObjects.Add(obj);
 		}
-		PzStart(root);
+		Play();
 	}
 
 	private Vector2 Pos (string name) {

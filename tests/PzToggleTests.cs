@@ -7,7 +7,7 @@ public class PzToggleTests : PzPuzzleTest {
 	private ToggleUnit[] m_units;
 
 	public PzToggleTests () {
-		PzStart(null);
+		Play();
 		m_units = m_entity.GetComponentsInChildren<ToggleUnit>();
 	}
 

@@ -15,8 +15,7 @@ public class PzTransitionalTests : PzPuzzleTest {
 	/// is set (key steps on, letter steps back), a unit turning by 90 per tap (wanted: 180).
 	/// </summary>
 	private void StartTransitional (bool withChecker) {
-		GameObject root;
-		PuzzleTransitional puzzle = PzPrefab<PuzzleTransitional>(out root);
+		PuzzleTransitional puzzle = NewPuzzle<PuzzleTransitional>();
 		GameObject gen = puzzle.gameObject;
 		GameObject imgObj = Child(gen, "Picture");
 		TransitionalImageUnit picture = imgObj.AddComponent<TransitionalImageUnit>();
@@ -48,7 +47,7 @@ public class PzTransitionalTests : PzPuzzleTest {
 			wheel.AddComponent<Transitionable>().m_transitionObjects.Add(turn);
 			puzzle.m_transitionalUnitObjects.Add(wheel);
 		}
-		PzStart(root);
+		Play();
 	}
 
 	private void Tap (string name, int times) {
