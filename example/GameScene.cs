@@ -157,14 +157,14 @@ public class GameScene {
 		m_sceneController = flow.AddComponent<CSceneController>();
 
 		GameObject puzzleBody;
-		m_puzzleScreen = Screen("PuzzleScreen", true, out puzzleBody);
+		m_puzzleScreen = Screen(m_root, "PuzzleScreen", true, out puzzleBody);
 		m_puzzleParent = Child(puzzleBody, "Puzzles");
 		m_puzzleController = m_puzzleScreen.gameObject.AddComponent<BlythePuzzleController>();
 		m_puzzleController.m_puzzleParent = m_puzzleParent;
 		m_puzzleScreen.m_screenListenerObjects.Add(m_puzzleScreen.gameObject);
 
 		GameObject specialBody;
-		m_specialItemScreen = Screen(SPECIAL_ITEM_SCREEN, false, out specialBody);
+		m_specialItemScreen = Screen(m_root, SPECIAL_ITEM_SCREEN, false, out specialBody);
 		m_specialItemScreen.m_buttonOpenerIds.Add(CLOSE_SPECIAL_ITEM);
 		m_specialItemController = m_specialItemScreen.gameObject.AddComponent<BlytheSpecialItemController>();
 		m_specialItemController.m_sceneController = m_sceneController;
@@ -180,7 +180,7 @@ public class GameScene {
 		// The dialogue screen follows the puzzles; a tap on it moves the dialogue on. Two speaker
 		// slots; each dialogue's actors take them in order.
 		GameObject dialogBody;
-		m_dialogScreen = Screen("DialogScreen", true, out dialogBody);
+		m_dialogScreen = Screen(m_root, "DialogScreen", true, out dialogBody);
 		m_dialogController = m_dialogScreen.gameObject.AddComponent<BlytheDialogController>();
 		m_dialogManager = dialogBody.AddComponent<DialogManager>();
 		m_dialogManager.m_duration = 1f;
@@ -248,10 +248,11 @@ public class GameScene {
 	}
 
 	/// <summary>
-	/// A screen that fades its body in and out; it starts hidden and hides when it has faded out.
+	/// A screen under parent that fades its body in and out; it starts hidden and hides when it has
+	/// faded out.
 	/// </summary>
-	private CScreen Screen (string id, bool oneAtATime, out GameObject body) {
-		GameObject obj = Child(m_root, id);
+	public static CScreen Screen (GameObject parent, string id, bool oneAtATime, out GameObject body) {
+		GameObject obj = Child(parent, id);
 		obj.SetActive(false);
 		body = Child(obj, "Body");
 		AddFades(body, "OnAppear", "OnDisappear");

@@ -28,17 +28,8 @@ public class ScreenTests : EngineTest {
 	}
 
 	private CScreen Screen (string id, bool oneAtATime) {
-		GameObject obj = Child(m_root, id);
-		obj.SetActive(false);
-		GameObject body = Child(obj, "Body");
-		GameScene.AddFades(body, "OnAppear", "OnDisappear");
-		TransitionableContainer container = obj.AddComponent<TransitionableContainer>();
-		container.m_transitionableObjects.Add(body);
-		CScreen screen = obj.AddComponent<CScreen>();
-		screen.m_screenId = id;
-		screen.m_isOneAtATime = oneAtATime;
-		screen.m_hideOnDisappear = true;
-		screen.m_transitionable = container;
+		CScreen screen = GameScene.Screen(m_root, id, oneAtATime, out _);
+		GameObject obj = screen.gameObject;
 		screen.m_buttonOpenerIds.Add("open_" + id);
 		screen.m_buttonOpenerIds.Add("close_" + id);
 		obj.AddComponent<ViewLog>();
