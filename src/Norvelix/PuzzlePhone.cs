@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
+using ListExtensions;
 
 namespace Norvelix
 {
@@ -89,20 +90,7 @@ namespace Norvelix
 
         public bool HasSolved()
         {
-            if (m_enteredNumber.Count != m_number.Count)
-            {
-                return false;
-            }
-
-            for (int i = 0; i < m_number.Count; i++)
-            {
-                if (m_enteredNumber[i] != m_number[i])
-                {
-                    return false;
-                }
-            }
-
-            return true;
+            return m_enteredNumber.IsEqual(m_number);
         }
 
         public void SetSolved()
