@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Norvelix;
 
@@ -99,6 +100,21 @@ public class GameScene {
 				return id;
 		}
 		return string.Empty;
+	}
+
+	/// <summary>
+	/// Taps the units the shown toggle puzzle wants selected and runs frames until it is solved
+	/// (at most ten seconds); returns that puzzle.
+	/// </summary>
+	public PuzzleEntity SolveShownPuzzle () {
+		PuzzleEntity puzzle = GetShownPuzzle();
+		foreach (ToggleUnit unit in puzzle.GetComponentsInChildren<ToggleUnit>()) {
+			if (unit.m_shouldSelected)
+				EventSystem.Click(unit.gameObject);
+		}
+		for (int i = 0; i < 600 && !puzzle.m_puzzleEntityData.m_hasSolved; i++)
+			EngineHost.Frame();
+		return puzzle;
 	}
 
 	/// <summary>

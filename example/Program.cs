@@ -33,17 +33,10 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// Taps the units the shown puzzle wants selected, then opens the next unsolved puzzle as the
-	/// player would.
+	/// Solves the shown puzzle, then opens the next unsolved puzzle as the player would.
 	/// </summary>
 	private static void SolveShownPuzzle (GameScene scene) {
-		PuzzleEntity puzzle = scene.GetShownPuzzle();
-		foreach (ToggleUnit unit in puzzle.GetComponentsInChildren<ToggleUnit>()) {
-			if (unit.m_shouldSelected)
-				EventSystem.Click(unit.gameObject);
-		}
-		for (int i = 0; i < 600 && !puzzle.m_puzzleEntityData.m_hasSolved; i++)
-			EngineHost.Frame();
+		PuzzleEntity puzzle = scene.SolveShownPuzzle();
 		Console.WriteLine("solved " + puzzle.m_puzzleEntityData.m_id + ": " + puzzle.m_puzzleEntityData.m_hasSolved);
 		PuzzleEntityData next = scene.m_persisters.CurrentScene.m_puzzleEntitiesData.Find(x => !x.m_hasSolved);
 		if (null != next)

@@ -74,14 +74,7 @@ public abstract class GameSceneTest : EngineTest {
 	/// Taps the units the shown puzzle wants selected and runs frames until it is solved.
 	/// </summary>
 	protected void SolveShown () {
-		PuzzleEntity puzzle = m_scene.GetShownPuzzle();
-		foreach (ToggleUnit unit in puzzle.GetComponentsInChildren<ToggleUnit>()) {
-			if (unit.m_shouldSelected)
-				EventSystem.Click(unit.gameObject);
-		}
-		for (int i = 0; i < 600 && !puzzle.m_puzzleEntityData.m_hasSolved; i++)
-			EngineHost.Frame();
-		Assert.True(puzzle.m_puzzleEntityData.m_hasSolved);
+		Assert.True(m_scene.SolveShownPuzzle().m_puzzleEntityData.m_hasSolved);
 	}
 
 	protected void Switch (string id) {
