@@ -14,10 +14,11 @@ public class BlytheDialogController : MonoBehaviour, IGameStep {
 
 	/// <summary>
 	/// Called by a tap on the dialogue screen: completes or advances the current line, starts the
-	/// next dialogue when one ends, and moves to the next scene after the last.
+	/// next dialogue when one ends, and moves to the next scene after the last. A tap during a
+	/// screen transition is ignored.
 	/// </summary>
 	public void NextDialog () {
-		if (null == m_dialogues || m_dialogManager.NextDialog())
+		if (null == m_dialogues || m_gameStarter.GetController<BlytheSceneController>().m_sceneController.IsTransitioning() || m_dialogManager.NextDialog())
 			return;
 		if (m_dialogues.Count() > 0) {
 			m_dialogManager.SetDialogData(m_dialogues.DequeueSequence());

@@ -46,9 +46,8 @@ public class BlythePuzzleController : MonoBehaviour, IGameStep, IViewListener {
 		}
 	}
 	/// <summary>
-	/// Solved puzzles get no object at all. The first entry in the list is shown at once; the rest
-	/// are hidden and sent behind it. Note that the index is the list position, so if entry 0 is
-	/// already solved, no puzzle starts visible.
+	/// Solved puzzles get no object at all. The first unsolved entry in the list is shown at once;
+	/// the rest are hidden and sent behind it.
 	/// </summary>
 	private void PopulatePuzzleEntity (PuzzleEntityData data, int index) {
 		if (!data.m_hasSolved) {
@@ -61,7 +60,7 @@ public class BlythePuzzleController : MonoBehaviour, IGameStep, IViewListener {
 				com.InitPuzzleEntity(m_gameStarter, data, this);
 				// Add throws on a duplicate id, so puzzle ids must be unique within a scene.
 				m_puzzleEntities.Add(com.GetPuzzleEntityData().m_id, com);
-				if (index == 0) {
+				if (index == m_persisters.CurrentScene.m_puzzleEntitiesData.FindIndex(x => !x.m_hasSolved)) {
 					obj.SetActive(true);
 					m_curShownPuzzleEntity = com;
 					m_transitionManager.AddTransition(com.GetTransitionable(), m_appearPuzzleId);

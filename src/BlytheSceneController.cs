@@ -94,8 +94,8 @@ public class BlytheSceneController : MonoBehaviour, IGameController {
 
 	/// <summary>
 	/// A repeat call from the same caller as the last advance is ignored, so a step can't skip two
-	/// steps. Calls during a scene transition are dropped. An empty queue will fail at
-	/// DequeueSequence.
+	/// steps. Calls during a scene transition are dropped. With no step left the scene is done and
+	/// the game moves to the next scene.
 	/// </summary>
 	public void SetNextStep (IGameStep caller = null) {
 		if (m_sceneController.IsTransitioning())
@@ -103,6 +103,10 @@ public class BlytheSceneController : MonoBehaviour, IGameController {
 		if (caller != null && caller == m_prevGameStep)
 			return;
 		m_inventoryController.ShowInventory(false);
+		if (m_stepSequences.Count() == 0) {
+			SetNextScene();
+			return;
+		}
 		IGameStep nextStep = m_stepSequences.DequeueSequence();
 		nextStep.SetStep();
 		m_sceneController.ProcessSceneEvent<SetVisibleData>(new SetVisibleData(nextStep.GetStepId(), true, true));

@@ -66,9 +66,18 @@ public class DialogTests : EngineTest {
 		Assert.Equal("", m_grandpa.m_text.text);
 		EngineHost.Frames(70);
 		Assert.Equal("Old lamps, and older secrets.", m_grandpa.m_text.text);
-		Assert.True(m_dialog.NextDialog());
 		Assert.False(m_dialog.NextDialog());
 		Assert.Equal("Grandpa, what is up here?", m_blythe.m_text.text);
+	}
+
+	[Fact]
+	public void TheCallAfterALineFinishedTypingShowsTheNextLine () {
+		m_dialog.SetDialogData(Sequence("blythe", "dlg_attic_1", "grandpa", "dlg_attic_2"));
+		m_dialog.NextDialog();
+		EngineHost.Frames(70);
+		Assert.True(m_dialog.NextDialog());
+		EngineHost.Frames(70);
+		Assert.Equal("Old lamps, and older secrets.", m_grandpa.m_text.text);
 	}
 
 	[Fact]

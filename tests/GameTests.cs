@@ -220,6 +220,68 @@ public class GameTests : GameSceneTest {
 		Assert.Equal("Grandpa", m_scene.m_dialogManager.m_dialogEntities[1].m_actorName.text);
 	}
 
+	[Theory]
+	[InlineData(true, false)]
+	[InlineData(false, true)]
+	[InlineData(false, false)]
+	public void ScenesWithOnlyPuzzlesOnlyDialogueOrNeitherPlayToTheEnding (bool puzzles, bool dialogues) {
+		PlayEditedScenes(scene => {
+			if (!puzzles)
+				scene.m_puzzleEntitiesData.Clear();
+			if (!dialogues)
+				scene.m_dialogues.Clear();
+		});
+		for (int i = 0; i < 2 && SceneManager.GetActiveScene().name == GameScene.SCENE_NAME; i++)
+			PlayScene();
+		Assert.Equal("Ending", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void FirstUnsolvedPuzzleShowsWhenTheFirstListedIsSolved () {
+		PlayEditedScenes(scene => scene.m_puzzleEntitiesData.ForEach(x => x.m_hasSolved = x.m_id == "attic_lamps"));
+		Assert.Equal("attic_shutters", m_scene.GetShownPuzzle().m_puzzleEntityData.m_id);
+	}
+
+	[Fact]
+	public void DialogueTapsDuringTheScreenTransitionAreIgnored () {
+		Play();
+		SolveShown();
+		Switch("attic_shutters");
+		SolveShown();
+		for (int i = 0; i < 600 && !m_scene.m_dialogScreen.gameObject.activeSelf; i++)
+			EngineHost.Frame();
+		Assert.True(m_scene.m_sceneController.IsTransitioning());
+		for (int i = 0; i < 6; i++)
+			Assert.True(EventSystem.Click(m_scene.m_dialogScreen.transform.GetChild(0).gameObject));
+		m_scene.Settle();
+		Assert.Equal(0, Persisters.CurrentScene.m_sceneIndex);
+		Assert.Equal("DialogScreen", m_scene.GetCurrentStep());
+	}
+
+	/// <summary>
+	/// Plays from a copy of the shipped data whose scenes edit has changed.
+	/// </summary>
+	private void PlayEditedScenes (Action<BlytheSceneData> edit) {
+		string dataPath = Application.dataPath;
+		string shipped = Path.Combine(dataPath, "Resources");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories)) {
+			string copy = Path.Combine(m_saveFolder, "Resources", Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		foreach (string file in Directory.GetFiles(Path.Combine(m_saveFolder, "Resources", BlytheConstants.SAVED_DATA_FOLDER, "scenedata"))) {
+			BlytheSceneData scene = JsonUtility.FromJson<BlytheSceneData>(File.ReadAllText(file));
+			edit(scene);
+			File.WriteAllText(file, JsonUtility.ToJson(scene));
+		}
+		try {
+			Application.dataPath = m_saveFolder;
+			Play();
+		} finally {
+			Application.dataPath = dataPath;
+		}
+	}
+
 	[Fact]
 	public void PuzzlesSwitchAndLeaveWithTheScreen () {
 		Play();

@@ -63,8 +63,6 @@ namespace Norvelix
         #region Callback
         public void EndCurDialog()
         {
-            // This is the only place m_isPlaying is cleared. After a line finishes typing on its
-            // own, the next NextDialog call still comes here first.
             m_isPlaying = false;
             m_typeWriter.FastForward();
         }
@@ -72,13 +70,13 @@ namespace Norvelix
 
         #region Scene flow
         /// <summary>
-        /// A call made while a line is playing only completes that line, and the following call
-        /// advances. Returns false once the sequence is empty.
+        /// A call made while a line is still typing only completes that line; a line that has
+        /// finished typing is done, so the call advances. Returns false once the sequence is empty.
         /// </summary>
         public bool NextDialog()
         {
             // check is playing
-            if (m_isPlaying)
+            if (m_isPlaying && m_typeWriter.Count() > 0)
             {
                 EndCurDialog();
                 return true;
@@ -86,8 +84,6 @@ namespace Norvelix
 
             if (m_dialogSequences.Count() > 0)
             {
-                // This is set before the lookup, so a null line or a line with no matching entity
-                // still counts as playing until the next call.
                 m_isPlaying = true;
 
                 DialogData dialog = m_dialogSequences.DequeueSequence();

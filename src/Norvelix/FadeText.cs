@@ -64,6 +64,14 @@ namespace Norvelix
         }
 
         /// <summary>
+        /// The number of texts not yet fully shown.
+        /// </summary>
+        public int Count()
+        {
+            return m_texts.Count;
+        }
+
+        /// <summary>
         /// Shows the head text in full and drops it, while later texts keep waiting. With an empty
         /// queue this does nothing.
         /// </summary>
