@@ -14,8 +14,14 @@ public class InventoryTests : EngineTest, IInventoryListener {
 	void IInventoryListener.OnAddInventory (AddInventoryEvent ev) { m_added.Add(ev); }
 	void IInventoryListener.OnWrongInventory (string id) { m_wrong.Add(id); }
 
-	void StartGame () {
+	void StartGame (int bars = 2) {
 		m_game = GameScene.Build(m_saveFolder);
+		for (int i = 2; i < bars; i++) {
+			InventoryBar bar = Child(m_game.m_inventoryView.gameObject, "Bar" + i).AddComponent<InventoryBar>();
+			bar.m_canvasGroup = bar.gameObject.AddComponent<CanvasGroup>();
+			bar.m_inventoryItemPrefab = m_game.m_inventoryView.m_inventoryBars[0].m_inventoryItemPrefab;
+			m_game.m_inventoryView.m_inventoryBars.Add(bar);
+		}
 		m_game.Activate();
 		m_game.Settle();
 		m_inv = m_game.m_inventoryController;
@@ -121,6 +127,23 @@ public class InventoryTests : EngineTest, IInventoryListener {
 		Assert.Equal("item4", Slot(0, 4).GetInventoryId());
 		Assert.False(view.m_inventoryBars[1].HasAtLeastOneItem());
 		Assert.Equal(1f, view.m_inventoryBars[0].m_canvasGroup.alpha);
+	}
+
+	[Fact]
+	public void RemovalClosesEveryFollowingBarAndMovedItemsKeepTheirSize () {
+		StartGame(3);
+		InventoryView view = m_game.m_inventoryView;
+		for (int i = 0; i < 16; i++)
+			Add("item" + i);
+		m_inv.RemoveInventory("key");
+		view.RemoveInventory("key");
+		Assert.Equal("item4", Slot(0, 5).GetInventoryId());
+		Assert.Equal(new Vector2(85f, 85f), Slot(0, 5).m_content.rectTransform.GetSize());
+		Assert.Equal("item_ring", Slot(0, 5).GetContent().name);
+		Assert.Equal("item10", Slot(1, 5).GetInventoryId());
+		view.ShowNextInventoryBar();
+		view.ShowNextInventoryBar();
+		Assert.Equal(1f, view.m_inventoryBars[2].m_canvasGroup.alpha);
 	}
 
 	[Fact]

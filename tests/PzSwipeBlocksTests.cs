@@ -48,13 +48,21 @@ public class PzSwipeBlocksTests : PzPuzzleTest {
 
 	[Fact]
 	public void ABlockStopsAtAnotherBlock () {
-		StartBlocks(SwipeAxis.Horizontal, new Vector2(0f, -200f), new Vector2(200f, -200f));
+		StartBlocks(SwipeAxis.Horizontal, new Vector2(0f, -200f), new Vector2(150f, -200f));
 
 		PzHeldDrag(PzFind("Block0"), Vector2.zero, new Vector2(200f, 0f), 4);
 		EngineHost.Frames(300);
 
 		Assert.Equal(new Vector2(50f, -200f), Pos("Block0"));
 		Assert.False(Solved);
+	}
+
+	[Fact]
+	public void ABlockFollowsThePointerOverManyMoves () {
+		Vector2 start = new Vector2(1000f, 0f);
+		StartBlocks(SwipeAxis.Horizontal, start);
+		PzHeldDrag(PzFind("Block0"), Vector2.zero, new Vector2(100f, 0f), 5);
+		Assert.Equal(start + new Vector2(100f, 0f), Pos("Block0"));
 	}
 
 	[Theory]

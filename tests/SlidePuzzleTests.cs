@@ -83,6 +83,15 @@ public class SlidePuzzleTests : PuzzleHost {
 		Assert.True(Solved);
 	}
 
+	[Fact]
+	public void ADragThatNeverMovesSwipesNoRubicRow () {
+		Rubic();
+		Play();
+		Swipe(Tile(2), 0f, 0f);
+		Assert.Equal(new Vector2(100f, 0f), Pos(Tile(2)));
+		Assert.False(Solved);
+	}
+
 	[Theory]
 	[InlineData(0, -40f, 0f, 0, 300f, 0f, 200f, 0f)]
 	[InlineData(2, 40f, 0f, 4, -100f, 0f, 0f, 0f)]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Norvelix;
@@ -104,6 +105,7 @@ public class TransitionTests : EngineTest {
 		transitions.Add(GameScene.Fade(group, "Group", 1f));
 
 		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
+		first.sprite = key;
 		second.color = new Color(1f, 1f, 1f, 0f);
 		TransitionCrossFade cross = first.gameObject.AddComponent<TransitionCrossFade>();
 		cross.m_transitionId = "Cross";
@@ -184,8 +186,49 @@ public class TransitionTests : EngineTest {
 		transitionable.SetPlay("Cross");
 		transitionable.SetPlay("Clip");
 		RunWhile(transitionable.IsPlayingAny);
-		Assert.Equal(new[] { ring, key }, new[] { first.sprite, second.sprite });
+		Assert.Equal(new[] { key, ring }, new[] { first.sprite, second.sprite });
 		Assert.Equal(new[] { 1f, 0f }, new[] { first.color.a, second.color.a });
 		Assert.Equal(ring, clipImage.sprite);
+	}
+
+	[Fact]
+	public void CrossFadeShowsEachSpriteInTurn () {
+		Sprite[] sprites = { Resources.Load<Sprite>("sprites/item_key"), Resources.Load<Sprite>("sprites/item_letter"), Resources.Load<Sprite>("sprites/item_ring") };
+		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
+		first.sprite = sprites[0];
+		second.color = new Color(1f, 1f, 1f, 0f);
+		TransitionCrossFade cross = first.gameObject.AddComponent<TransitionCrossFade>();
+		cross.m_images = new List<Image>() { first, second };
+		cross.m_sprites = new List<Sprite>(sprites);
+		cross.m_fadeIn = new FadeData(1f, new TweenData(0.2f));
+		cross.m_fadeOut = new FadeData(0f, new TweenData(0.2f));
+		m_root.SetActive(true);
+		foreach (int shown in new[] { 1, 2, 0, 1 }) {
+			cross.Play();
+			RunWhile(cross.IsPlaying);
+			Assert.Equal(sprites[shown], first.color.a > 0f ? first.sprite : second.sprite);
+		}
+	}
+
+	[Fact]
+	public void MovesByStartWhereThePreviousStepEnded () {
+		Image image = Child(m_root, "Image").AddComponent<Image>();
+		image.rectTransform.anchoredPosition = new Vector2(-20f, 10f);
+		TweenData by = new TweenData(TweenType.By, Ease.Unset, 0.1f, 0f, new LoopData(0));
+		new TransitionUtil().SetMove(image.rectTransform, new InterpolationData(new List<Vec2> { new Vec2(50f, 0f), new Vec2(0f, 40f) }, new List<TweenData> { by, by }));
+		EngineHost.Frames(30);
+		Assert.Equal(new Vector2(30f, 50f), image.rectTransform.anchoredPosition);
+	}
+
+	[Fact]
+	public void FadeDataOfOnlyAnAlphaFadesToIt () {
+		GameObject half = Child(m_root, "Half");
+		half.AddComponent<CanvasGroup>();
+		TransitionCanvasGroup fade = GameScene.Fade(half, "Half", 1f);
+		fade.m_fadeData = new FadeData(0.5f);
+		m_root.SetActive(true);
+		fade.Play();
+		EngineHost.Frames(2);
+		Assert.Equal(0.5f, fade.m_canvasGroup.alpha);
 	}
 }

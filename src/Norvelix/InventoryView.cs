@@ -6,8 +6,7 @@ using UnityEngine.SceneManagement;
 namespace Norvelix
 {
 	/// <summary>
-	/// Saved per item. The one-argument constructor leaves the sprite name empty and the size zero,
-	/// and is used only when shifting items between bars.
+	/// Saved per item. The one-argument constructor leaves the sprite name empty and the size zero.
 	/// </summary>
 	[System.Serializable]
 	public struct InventoryUnitData
@@ -183,16 +182,16 @@ namespace Norvelix
 			{
 				targetInventoryBar.RemoveInventory( inventoryId );
 
-				// This pulls the first item of the next bar back to fill the gap. It only reaches
-				// one bar further, so gaps further on are not closed.
-				if ( targetInventoryBar.GetIndex() + 1 < m_inventoryBars.Count && m_inventoryBars[targetInventoryBar.GetIndex() + 1].HasAtLeastOneItem() )
+				// Each following bar hands its first item back to the bar before it, so every gap
+				// closes. A moved item keeps its sprite and size.
+				for ( int i = targetInventoryBar.GetIndex(); i + 1 < m_inventoryBars.Count && m_inventoryBars[i + 1].HasAtLeastOneItem(); i++ )
 				{
-					InventoryItem firstItem = m_inventoryBars[targetInventoryBar.GetIndex() + 1].GetInventoryItemByIndex( 0 );
+					InventoryItem firstItem = m_inventoryBars[i + 1].GetInventoryItemByIndex( 0 );
 					if ( firstItem )
 					{
-						// The moved item gets a default unit data, so its size becomes zero.
-						targetInventoryBar.AddInventory( firstItem.GetContent(), new InventoryUnitData( firstItem.GetInventoryId() ) );
-						m_inventoryBars[targetInventoryBar.GetIndex() + 1].RemoveFirstIndexInventory();
+						Vector2 size = firstItem.m_content.rectTransform.GetSize();
+						m_inventoryBars[i].AddInventory( firstItem.GetContent(), new InventoryUnitData( string.Empty, firstItem.GetInventoryId(), new Vec2( size.x, size.y ), string.Empty ) );
+						m_inventoryBars[i + 1].RemoveFirstIndexInventory();
 					}
 				}
 			}

@@ -68,9 +68,8 @@ namespace Norvelix
 
         public void OnSwiping(SwipeMovement swipeMov , Vector2 deltaPos)
         {
-            // Drag is capped at 200 units from the swipe start, so one frame's candidate offset
-            // never goes past that.
-            Vector2 movePos = Vector2.ClampMagnitude(swipeMov.Delta, m_maxMagnitude);
+            // The block follows the pointer's move since the last event, capped at 200 units.
+            Vector2 movePos = Vector2.ClampMagnitude(deltaPos, m_maxMagnitude);
 
             if(m_swipeAxis == SwipeAxis.Both)
             {
@@ -84,8 +83,6 @@ namespace Norvelix
             }
             else if (m_swipeAxis != SwipeAxis.None)
             {
-                // The candidate holds the total drag from the swipe start, yet it is added to the
-                // current position every frame that it is free.
                 m_moveCandidatePos[m_swipeAx] = movePos[m_swipeAx];
             }
         }

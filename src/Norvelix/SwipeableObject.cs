@@ -90,7 +90,7 @@ namespace Norvelix
         #region IEndDragHandler implementation
 
         /// <summary>
-        /// A drag that never moved still starts, with no direction, so every end has a start.
+        /// A drag that never moved delivers no swipe at all.
         /// </summary>
         public void OnEndDrag(PointerEventData eventData)
         {
@@ -102,11 +102,8 @@ namespace Norvelix
             m_isDragging = false;
             if (null == m_swipeMovement)
             {
-                m_swipeMovement = new SwipeMovement(eventData.position - m_pressPos);
-                for (int i = 0; i < m_listeners.Count; i++)
-                {
-                    m_listeners[i].OnStartSwipe(m_swipeMovement);
-                }
+                m_listeners.Clear();
+                return;
             }
 
             m_swipeMovement.SetDelta(eventData.position - m_pressPos);

@@ -58,14 +58,13 @@ namespace Norvelix
 
         public void Play() 
         {   
-            // init first image
-            m_images[0].sprite = m_sprites[m_curSprite];
-            SetCrossFadeImg(m_images[0]);
-
-            // init second image
+            // The image that is showing keeps its sprite and fades out; the other takes the next
+            // sprite and fades in.
             int idx = m_curSprite + 1;
             if(idx >= m_sprites.Count) idx = 0;
-            m_images[1].sprite = m_sprites[idx];
+            Image next = m_images[0].color.a > 0f ? m_images[1] : m_images[0];
+            next.sprite = m_sprites[idx];
+            SetCrossFadeImg(m_images[0]);
             SetCrossFadeImg(m_images[1]);
 
             m_curSprite = idx;

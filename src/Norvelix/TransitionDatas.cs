@@ -93,11 +93,10 @@ namespace Norvelix {
 		public float m_alpha;
 		public TweenData m_tween;
 		/// <summary>
-		/// The alpha argument is ignored; this constructor always yields alpha 0 with a zero-length
-		/// tween.
+		/// Keeps the given alpha, with a zero-length tween.
 		/// </summary>
 		public FadeData (float alpha) {
-			m_alpha = 0.0f;
+			m_alpha = alpha;
 			m_tween = new TweenData(0);
 		}
 		public FadeData (float alpha, TweenData tween) {

@@ -62,9 +62,10 @@ namespace Norvelix
 
             Vector2 pos = rectTransform.anchoredPosition;
             m_sequence = DOTween.Sequence();
+            // Each step starts where the one before it ended.
+            Vec2 from = new Vec2(pos.x,pos.y);
             for(int i = 0; i < movements.m_points.Count;++i)
             {
-                Vec2 from = i == 0 ? new Vec2(pos.x,pos.y) : movements.m_points[i - 1];
                 Vec2 point = movements.m_tweens[i].m_tweenType == TweenType.To ? movements.m_points[i] : from + movements.m_points[i];                
                 m_sequence.Append(    rectTransform
                 .DOAnchorPos(new Vector2(point.m_x, point.m_y), movements.m_tweens[i].m_duration)
@@ -72,6 +73,7 @@ namespace Norvelix
                 .SetEase(movements.m_tweens[i].m_easeType)
                 .SetLoops(movements.m_tweens[i].m_loop.m_loopCount, movements.m_tweens[i].m_loop.m_loopType)
                 );
+                from = point;
             }
 
             if(null != callback)
