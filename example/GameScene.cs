@@ -231,13 +231,8 @@ public class GameScene {
 		m_inventoryView.m_specialItemController = m_specialItemController;
 		m_inventoryView.m_inventoryBars = new List<InventoryBar>();
 		GameObject slotPrefab = BuildInventorySlot();
-		for (int i = 0; i < 2; i++) {
-			GameObject barObj = Child(panel, "Bar" + i);
-			InventoryBar bar = barObj.AddComponent<InventoryBar>();
-			bar.m_canvasGroup = barObj.AddComponent<CanvasGroup>();
-			bar.m_inventoryItemPrefab = slotPrefab;
-			m_inventoryView.m_inventoryBars.Add(bar);
-		}
+		for (int i = 0; i < 2; i++)
+			AddInventoryBar(slotPrefab);
 		GameObject trigger = Child(panel, "Trigger");
 		m_inventoryTrigger = trigger.AddComponent<InventoryTrigger>();
 		m_inventoryTrigger.m_image = trigger.AddComponent<Image>();
@@ -280,6 +275,18 @@ public class GameScene {
 		screen.m_hideOnDisappear = true;
 		screen.m_transitionable = container;
 		return screen;
+	}
+
+	/// <summary>
+	/// A new last page of the inventory, filling its slots from slotPrefab when it wakes.
+	/// </summary>
+	public InventoryBar AddInventoryBar (GameObject slotPrefab) {
+		GameObject barObj = Child(m_inventoryView.gameObject, "Bar" + m_inventoryView.m_inventoryBars.Count);
+		InventoryBar bar = barObj.AddComponent<InventoryBar>();
+		bar.m_canvasGroup = barObj.AddComponent<CanvasGroup>();
+		bar.m_inventoryItemPrefab = slotPrefab;
+		m_inventoryView.m_inventoryBars.Add(bar);
+		return bar;
 	}
 	#endregion
 

@@ -16,12 +16,8 @@ public class InventoryTests : EngineTest, IInventoryListener {
 
 	void StartGame (int bars = 2) {
 		m_game = GameScene.Build(m_saveFolder);
-		for (int i = 2; i < bars; i++) {
-			InventoryBar bar = Child(m_game.m_inventoryView.gameObject, "Bar" + i).AddComponent<InventoryBar>();
-			bar.m_canvasGroup = bar.gameObject.AddComponent<CanvasGroup>();
-			bar.m_inventoryItemPrefab = m_game.m_inventoryView.m_inventoryBars[0].m_inventoryItemPrefab;
-			m_game.m_inventoryView.m_inventoryBars.Add(bar);
-		}
+		for (int i = 2; i < bars; i++)
+			m_game.AddInventoryBar(m_game.m_inventoryView.m_inventoryBars[0].m_inventoryItemPrefab);
 		m_game.Activate();
 		m_game.Settle();
 		m_inv = m_game.m_inventoryController;

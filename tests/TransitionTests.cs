@@ -32,6 +32,22 @@ public class TransitionTests : EngineTest {
 		return ((Component)transitionable).GetComponent<CanvasGroup>().alpha;
 	}
 
+	/// <summary>
+	/// A cross fade over two images: the first showing the first sprite, the second hidden.
+	/// </summary>
+	private TransitionCrossFade CrossFade (params Sprite[] sprites) {
+		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
+		first.sprite = sprites[0];
+		second.color = new Color(1f, 1f, 1f, 0f);
+		TransitionCrossFade cross = first.gameObject.AddComponent<TransitionCrossFade>();
+		cross.m_transitionId = "Cross";
+		cross.m_images = new List<Image>() { first, second };
+		cross.m_sprites = new List<Sprite>(sprites);
+		cross.m_fadeIn = new FadeData(1f, new TweenData(0.2f));
+		cross.m_fadeOut = new FadeData(0f, new TweenData(0.2f));
+		return cross;
+	}
+
 	[Fact]
 	public void ContainerShowsAndFadesInItsHiddenTransitionables () {
 		Transitionable a = Fader("A"), b = Fader("B");
@@ -104,15 +120,8 @@ public class TransitionTests : EngineTest {
 		GameObject group = Child(m_root, "Group");
 		transitions.Add(GameScene.Fade(group, "Group", 1f));
 
-		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
-		first.sprite = key;
-		second.color = new Color(1f, 1f, 1f, 0f);
-		TransitionCrossFade cross = first.gameObject.AddComponent<TransitionCrossFade>();
-		cross.m_transitionId = "Cross";
-		cross.m_images = new List<Image>() { first, second };
-		cross.m_sprites = new List<Sprite>() { key, ring };
-		cross.m_fadeIn = new FadeData(1f, new TweenData(0.2f));
-		cross.m_fadeOut = new FadeData(0f, new TweenData(0.2f));
+		TransitionCrossFade cross = CrossFade(key, ring);
+		Image first = cross.m_images[0], second = cross.m_images[1];
 		transitions.Add(cross);
 
 		GameObject inner = Child(m_root, "Inner");
@@ -194,14 +203,8 @@ public class TransitionTests : EngineTest {
 	[Fact]
 	public void CrossFadeShowsEachSpriteInTurn () {
 		Sprite[] sprites = { Resources.Load<Sprite>("sprites/item_key"), Resources.Load<Sprite>("sprites/item_letter"), Resources.Load<Sprite>("sprites/item_ring") };
-		Image first = Child(m_root, "First").AddComponent<Image>(), second = Child(m_root, "Second").AddComponent<Image>();
-		first.sprite = sprites[0];
-		second.color = new Color(1f, 1f, 1f, 0f);
-		TransitionCrossFade cross = first.gameObject.AddComponent<TransitionCrossFade>();
-		cross.m_images = new List<Image>() { first, second };
-		cross.m_sprites = new List<Sprite>(sprites);
-		cross.m_fadeIn = new FadeData(1f, new TweenData(0.2f));
-		cross.m_fadeOut = new FadeData(0f, new TweenData(0.2f));
+		TransitionCrossFade cross = CrossFade(sprites);
+		Image first = cross.m_images[0], second = cross.m_images[1];
 		m_root.SetActive(true);
 		foreach (int shown in new[] { 1, 2, 0, 1 }) {
 			cross.Play();
