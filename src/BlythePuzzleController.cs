@@ -151,6 +151,7 @@ public class BlythePuzzleController : MonoBehaviour, IGameStep, IViewListener {
 	}
 
 	public void SetStep () {
+		OnDidDisappear();
 		List<PuzzleEntityData> datas = m_persisters.CurrentScene.m_puzzleEntitiesData;
 		for (int i = 0; i < datas.Count; i++) {
 			PopulatePuzzleEntity(datas[i], i);

@@ -243,6 +243,23 @@ public class GameTests : GameSceneTest {
 	}
 
 	[Fact]
+	public void PuzzlesOnlySceneFlushesItsPuzzlesBeforeTheNextScenesShareAnId () {
+		PlayEditedScenes(scene => {
+			if (scene.m_sceneIndex == 0)
+				scene.m_dialogues.Clear();
+			else
+				scene.m_puzzleEntitiesData[0].m_id = "attic_lamps";
+		});
+		SolveShown();
+		Switch("attic_shutters");
+		SolveShown();
+		Settle();
+		Assert.Equal("garden", Persisters.CurrentScene.m_sceneId);
+		Assert.Equal(1, m_scene.m_puzzleParent.transform.childCount);
+		Assert.False(m_scene.GetShownPuzzle().m_puzzleEntityData.m_hasSolved);
+	}
+
+	[Fact]
 	public void DialogueTapsDuringTheScreenTransitionAreIgnored () {
 		Play();
 		SolveShown();
