@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Norvelix;
@@ -47,6 +48,12 @@ public class AbacusTests : PuzzleHost {
 		Assert.False(bar.HasSolved());
 		Assert.Equal(new Vector2(73f, 0f), Pos(first));
 		Swipe(bar, -40f, 0f);
+		Assert.True(bar.HasSolved());
+		Assert.Equal(Vector2.zero, Pos(first));
+
+		EventSystem.Drag(bar.gameObject, Vector2.zero, new Vector2(40f, 0f));
+		EventSystem.Drag(bar.gameObject, Vector2.zero, new Vector2(-40f, 0f));
+		EngineHost.Frames(60);
 		Assert.True(bar.HasSolved());
 		Assert.Equal(Vector2.zero, Pos(first));
 	}

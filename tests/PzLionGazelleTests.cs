@@ -82,6 +82,11 @@ public class PzLionGazelleTests : PzPuzzleTest {
 		Assert.Equal(new Vector2(-25f, 0f), Pos("L0"));
 		Assert.Equal(new Vector2(25f, 0f), Pos("L1"));
 		Assert.Equal(new Vector2(-300f, 200f), Pos("G0"));
+
+		DragOnto("L0", new Vector2(0f, 300f));
+		DragOnto("G0", Vector2.zero);
+		Assert.Equal(new Vector2(-25f, 0f), Pos("G0"));
+		Assert.Equal(new Vector2(25f, 0f), Pos("L1"));
 	}
 
 	[Fact]

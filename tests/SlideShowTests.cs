@@ -83,4 +83,13 @@ public class SlideShowTests : EngineTest, ISlideShowListener {
 		Assert.Equal(new[] { "slide0", "slide1", "slide2" }, m_heard);
 		Assert.Equal("Old lamps, and older secrets.", Caption(1));
 	}
+
+	[Fact]
+	public void ACaptionStillWaitingToFadeInIsDroppedWithItsSlide () {
+		Build(3, new[] { "dlg_attic_1" }, new[] { "dlg_attic_1", "dlg_attic_2" }, new[] { "dlg_attic_1" });
+		m_captions.m_textsPerSlides[1].m_txtIds[1] = new TxtPerSlide { m_txtId = "dlg_attic_2", m_delay = 3f, m_duration = 0.2f };
+		EngineHost.Frames(400);
+		Assert.Equal(new[] { "slide0", "slide1", "slide2", "done" }, m_heard);
+		Assert.Null(Caption(1));
+	}
 }

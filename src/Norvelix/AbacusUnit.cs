@@ -17,8 +17,8 @@ namespace Norvelix
 		}
 
 		/// <summary>
-		/// force snaps the bead instantly. Otherwise a new move is ignored while a tween on the
-		/// image is still playing.
+		/// force snaps the bead instantly. Otherwise a move still playing is finished at once
+		/// before the new one starts, so the bead follows every move of its container.
 		/// </summary>
 		public void SetPos(Vec2 to, bool force = false)
 		{
@@ -28,10 +28,11 @@ namespace Norvelix
 			}
 			else
 			{
-				if (!m_transitionUtil.IsPlaying(m_image))
+				if (m_transitionUtil.IsPlaying(m_image))
 				{
-					m_transitionUtil.SetMove(m_image.rectTransform, new InterpolationData(to, m_tweenData));
+					m_transitionUtil.SetComplete(m_image);
 				}
+				m_transitionUtil.SetMove(m_image.rectTransform, new InterpolationData(to, m_tweenData));
 			}
 		}
 	}

@@ -56,16 +56,17 @@ namespace Norvelix
 		}
 
 		/// <summary>
-		/// A passenger's seat comes from its boarding order, so m_deployPosOffsets needs at least
-		/// MAX_PASSENGERS entries.
+		/// A passenger takes the first seat that no one aboard holds, so m_deployPosOffsets needs at
+		/// least MAX_PASSENGERS entries.
 		/// </summary>
 		public void AddPassenger(LionGazelleUnit passenger)
 		{
 			if (!m_passengers.Contains(passenger))
 			{
+				var seat = m_deployPosOffsets.FindIndex(offset => !m_passengers.Exists(p => p.CommonData.RTransform.anchoredPosition == CommonData.RTransform.anchoredPosition + offset));
 				m_passengers.Add(passenger);
 
-				var deployPos = CommonData.RTransform.anchoredPosition + m_deployPosOffsets[m_passengers.Count - 1];
+				var deployPos = CommonData.RTransform.anchoredPosition + m_deployPosOffsets[seat];
 				passenger.CommonData.SetPos(deployPos);
 			}
 		}

@@ -46,7 +46,7 @@ namespace Norvelix
                 foreach (ParticleSystem particle in m_particleSystems)
                 {
                     var em = particle.emission;
-                    em.enabled = true;
+                    em.enabled = false;
                 }
                 gameObject.SetActive(false);
             }

@@ -91,8 +91,8 @@ namespace Norvelix
 
         public bool IsSliding()
         {
-            // True only while the flag is set and the image tween is still playing.
-            return m_isSliding && m_transitionUtil.IsPlaying(m_image);
+            // True while a swipe of this tile is under way or its image tween is still playing.
+            return m_isSliding || m_transitionUtil.IsPlaying(m_image);
         }
 
         public bool IsPivot()

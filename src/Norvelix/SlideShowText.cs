@@ -21,7 +21,8 @@ namespace Norvelix
         #region Callbacks
         /// <summary>
         /// Alpha is reset to 0 before the fade to 1 starts after delay. The text is assigned at
-        /// once but stays invisible until the fade.
+        /// once but stays invisible until the fade. The reset kills a fade still waiting, so no caption
+        /// fades in on a later slide.
         /// </summary>
         private void FadeInText(int idx, float duration, float delay, string txt)
         {
@@ -32,6 +33,7 @@ namespace Norvelix
 
         private void ResetText(int idx)
         {
+            m_texts[idx].DOKill();
             Color col = m_texts[idx].color;
             col.a = 0.0f;
             m_texts[idx].color = col;

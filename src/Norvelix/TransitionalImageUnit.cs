@@ -120,8 +120,8 @@ namespace Norvelix
         }
 
         /// <summary>
-        /// Bounces between the ends: with three sprites, taps go 0,1,2,1,0,1. A single sprite would
-        /// step to index -1.
+        /// Bounces between the ends: with three sprites, taps go 0,1,2,1,0,1. A single sprite stays
+        /// at index 0.
         /// </summary>
         private void SetPingPong()
         {
@@ -133,7 +133,7 @@ namespace Norvelix
                 }
                 else
                 {
-                    m_curSprite--;
+                    m_curSprite = Mathf.Max(0, m_curSprite - 1);
                     m_pingPongDirection = -1;
                 }
             }
@@ -145,7 +145,7 @@ namespace Norvelix
                 }
                 else
                 {
-                    m_curSprite++;
+                    m_curSprite = Mathf.Min(m_curSprite + 1, m_sprites.Count - 1);
                     m_pingPongDirection = 1;
                 }
             }

@@ -27,6 +27,7 @@ namespace Norvelix
         public void OnUpdateSwap(List<SwapCheckerData> swapData)
         {
             m_isMoving = true;
+            m_moveCounter = 0;
 
             float[] curTotalWeights = new float[2];
             for (int i = 0; i < swapData.Count; i++)
