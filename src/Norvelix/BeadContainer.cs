@@ -39,9 +39,9 @@ namespace Norvelix
 		public void Add(int containerIndex)
 		{
 			// Any value below 0 maps to 0 and any value above 1 maps to 1.
-			var fromIdx = Mathf.Clamp(containerIndex, 0, 1);
-			var toIdx = fromIdx == 0 ? 1 : 0;
-			var fromCount = m_containers[toIdx].Count;
+			var destIdx = Mathf.Clamp(containerIndex, 0, 1);
+			var srcIdx = destIdx == 0 ? 1 : 0;
+			var fromCount = m_containers[srcIdx].Count;
 
 			if (fromCount == 0)
 			{
@@ -52,8 +52,8 @@ namespace Norvelix
 				return;
 			}
 
-			m_containers[fromIdx].Push(m_containers[toIdx].Pop());
-			m_listener.OnAdd(m_containers[fromIdx].Peek(), new BeadMovement(fromIdx, m_containers[fromIdx].Count));
+			m_containers[destIdx].Push(m_containers[srcIdx].Pop());
+			m_listener.OnAdd(m_containers[destIdx].Peek(), new BeadMovement(destIdx, m_containers[destIdx].Count));
 		}
 
 		public int Count(int containerIndex)

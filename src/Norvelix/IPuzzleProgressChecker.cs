@@ -8,7 +8,7 @@ namespace Norvelix
     public interface IPuzzleProgressChecker
     {
         void AddProgressListener(IPuzzleProgressListener listener);
-        void CheckSegment(bool shouldNext, bool shoudResetStage, bool shouldResetSegment);
+        void CheckSegment(bool shouldNext, bool shouldResetStage, bool shouldResetSegment);
         int GetCurStage();
         int GetCurTries();
         void ResetStage(bool shouldResetStage);

@@ -118,11 +118,11 @@ namespace Norvelix
 			m_inventoryData.m_inventories.Clear();
 		}
 
-		public void RemoveInventory( string inventory )
+		public void RemoveInventory( string inventoryId )
 		{
 			List<InventoryUnitData> inventories = m_inventoryData.m_inventories;
 			int index = inventories.FindIndex( ( l ) => {
-				return l.m_inventoryId == inventory;} 
+				return l.m_inventoryId == inventoryId;} 
 			);
 			if ( index != -1 )
 			{

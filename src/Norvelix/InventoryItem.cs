@@ -16,9 +16,9 @@ namespace Norvelix
 			m_border.enabled = false;
 		}
 
-		public void SetInventoryView( InventoryView inventoryManager )
+		public void SetInventoryView( InventoryView inventoryView )
 		{
-			m_inventoryView = inventoryManager;
+			m_inventoryView = inventoryView;
 		}
 
 		public void ClearSelection()
@@ -67,9 +67,9 @@ namespace Norvelix
 			return m_content.sprite;
 		}
 
-		public void SetInventoryId( string collName )
+		public void SetInventoryId( string inventoryId )
 		{
-			m_inventoryId = collName;
+			m_inventoryId = inventoryId;
 		}
 
 		public string GetInventoryId()

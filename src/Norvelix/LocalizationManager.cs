@@ -51,8 +51,8 @@ namespace Norvelix
                 }
                 // The default language must be among the loaded ones, or this indexer throws
                 // KeyNotFoundException when a key is missing.
-                bool isDefault = m_localizedTexts[m_defaultLanguage].TryGetValue(textId, out outT);
-                if(isDefault)
+                bool isInDefault = m_localizedTexts[m_defaultLanguage].TryGetValue(textId, out outT);
+                if(isInDefault)
                 {
                     return outT.ToString();
                 }
@@ -61,7 +61,7 @@ namespace Norvelix
         }
         #endregion
 
-        #region ISytstem
+        #region ISystem
         public void InitSystem(GameEngine gameEngine)
         {
         }

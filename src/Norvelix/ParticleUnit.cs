@@ -57,16 +57,16 @@ namespace Norvelix
 
         void Update()
         {
-            bool isAlive = true;
+            bool noneAlive = true;
             foreach (ParticleSystem particle in m_particleSystems)
             {
                 if(particle.IsAlive())
                 {
-                    isAlive = false;
+                    noneAlive = false;
                 }
             }
 
-            if(isAlive)
+            if(noneAlive)
             {
                 gameObject.SetActive(false);
             }

@@ -19,10 +19,10 @@ namespace Norvelix
 			for ( int i = 0; i < transitionableObjects.Count; i++ )
 			{
 				// Objects without an ITransitionable are skipped.
-				ITransitionable transiontionable = transitionableObjects[i].GetComponent<ITransitionable>();
-				if ( null != transiontionable )
+				ITransitionable transitionable = transitionableObjects[i].GetComponent<ITransitionable>();
+				if ( null != transitionable )
 				{
-					m_transitionables.Add( transiontionable );
+					m_transitionables.Add( transitionable );
 				}
 			}
 

@@ -56,19 +56,19 @@ namespace Norvelix
             if (m_curTransition != m_transitionManager.CountTransition())
             {
                 m_curTransition = m_transitionManager.CountTransition();
-                // make all slide obbjects inactive for pending slides
-                int pendingSlides = Mathf.Abs(m_curTransition - m_slideObjects.Count);
-                // pendingSlides must stay below the slide count, so the last slide object is never
+                // hide the slide before the current one
+                int curSlide = Mathf.Abs(m_curTransition - m_slideObjects.Count);
+                // curSlide must stay below the slide count, so the last slide object is never
                 // hidden here.
-                if (pendingSlides > 0 && pendingSlides < m_slideObjects.Count)
+                if (curSlide > 0 && curSlide < m_slideObjects.Count)
                 {
-                    m_slideObjects[pendingSlides - 1].SetActive(false);
+                    m_slideObjects[curSlide - 1].SetActive(false);
                 }
                 if(m_transitionManager.IsPlaying())
                 {
                     for(int i = 0; i < m_slideListeners.Count; i++)
                     {
-                        m_slideListeners[i].OnNextSlideShow(pendingSlides);
+                        m_slideListeners[i].OnNextSlideShow(curSlide);
                     }
                 }else if(!m_hasFinished)
                 {

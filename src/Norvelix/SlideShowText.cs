@@ -10,7 +10,7 @@ namespace Norvelix
     /// </summary>
     public class SlideShowText : MonoBehaviour, ISlideShowListener
     {
-        #region Memebrs
+        #region Members
         private LocalizationManager m_locManager;
         private BlythePersisters m_persisters;
 

@@ -19,7 +19,7 @@ namespace Norvelix
     {
         public List<WeightScaleData> m_scales = new List<WeightScaleData>();
         public List<float> m_weights = new List<float>();
-        private float m_speed = 1f;
+        private float m_moveDuration = 1f;
         private float m_magnitude = .8f;
         private float m_moveCounter = 0;
         private bool m_isMoving = false;
@@ -68,9 +68,9 @@ namespace Norvelix
         {
             if (m_isMoving)
             {
-                // With speed 1 the move lasts about one second; the lerp factor also grows each
-                // frame, so the pans settle early.
-                m_moveCounter += Time.deltaTime / m_speed;
+                // With a duration of 1 the move lasts about one second; the lerp factor also grows
+                // each frame, so the pans settle early.
+                m_moveCounter += Time.deltaTime / m_moveDuration;
 
                 for (int i = 0; i < m_scales.Count; i++)
                 {
