@@ -23,8 +23,7 @@ public class BlytheSpecialItemController : MonoBehaviour, IViewListener {
 		for (int i = 0; i < m_specialItems.Count; i++) {
 			m_specialItems[i].SetShow(itemId == m_specialItems[i].m_id);
 			if (m_specialItems[i].m_id == itemId) {
-				SetVisibleData visibleData = new SetVisibleData("SpecialItemScreen", true, false);
-				m_sceneController.ProcessSceneEvent<SetVisibleData>(visibleData);
+				m_sceneController.ProcessSceneEvent<SetVisibleData>(new SetVisibleData("SpecialItemScreen", true, false));
 			}
 		}
 	}

@@ -37,8 +37,7 @@ namespace Norvelix
 
 			if (null != m_sfxComponent)
 			{
-				var am = puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>();
-				m_sfxComponent.Setup(am);
+				m_sfxComponent.Setup(puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>());
 			}
 		}
 

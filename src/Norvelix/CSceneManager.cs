@@ -142,7 +142,7 @@ namespace Norvelix
             for(int i = 0; i < m_screenListenerObjects.Count; i++)
             {
                 // Objects without an IViewListener component are skipped.
-                IViewListener viewListener = (m_screenListenerObjects[i].GetComponent<IViewListener>() as IViewListener);
+                IViewListener viewListener = m_screenListenerObjects[i].GetComponent<IViewListener>();
                 if (viewListener != null)
                 {
                     m_screenListeners.Add(viewListener);

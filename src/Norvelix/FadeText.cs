@@ -49,8 +49,7 @@ namespace Norvelix
 
         public void AddText(Text textObject)
         {
-            TypeWriterText typeWriterText = new TypeWriterText(textObject);
-            m_texts.Enqueue(typeWriterText);
+            m_texts.Enqueue(new TypeWriterText(textObject));
         }
 
         private void Reset()

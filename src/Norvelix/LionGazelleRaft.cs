@@ -50,8 +50,7 @@ namespace Norvelix
 
 			if (null != m_sfxMove)
 			{
-				var am = puzzleEnt.GetGameStarter().GetGameEngine().GetSystem<AudioManager>();
-				m_sfxMove.Setup(am);
+				m_sfxMove.Setup(puzzleEnt.GetGameStarter().GetGameEngine().GetSystem<AudioManager>());
 			}
 		}
 

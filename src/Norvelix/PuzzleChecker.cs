@@ -118,8 +118,7 @@ namespace Norvelix
 
 			if (null != m_sfxPuzzleSolved)
 			{
-				var am = puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>();
-				m_sfxPuzzleSolved.Setup(am);
+				m_sfxPuzzleSolved.Setup(puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>());
 			}
 		}
 

@@ -64,8 +64,7 @@ namespace Norvelix
 
             if (m_units.Count == 0)
             {
-                var temp = GetComponentsInChildren<LionGazelleUnit>(true);
-                m_units = new List<LionGazelleUnit>(temp);
+                m_units = new List<LionGazelleUnit>(GetComponentsInChildren<LionGazelleUnit>(true));
             }
 
             List<IPuzzleSolveCondition> solveConditions = new List<IPuzzleSolveCondition>();

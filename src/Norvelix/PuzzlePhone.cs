@@ -50,8 +50,7 @@ namespace Norvelix
         {
             if (m_dials.Count == 0)
             {
-                var temp = GetComponentsInChildren<PhoneDial>(true);
-                m_dials = new List<PhoneDial>(temp);
+                m_dials = new List<PhoneDial>(GetComponentsInChildren<PhoneDial>(true));
             }
 
             for (int i = 0; i < m_dials.Count; i++)

@@ -36,8 +36,7 @@ namespace Norvelix
         {
             if (m_processors.Count == 0)
             {
-                var temp = GetComponentsInChildren<SequentialProcessor>(true);
-                m_processors = new List<SequentialProcessor>(temp);
+                m_processors = new List<SequentialProcessor>(GetComponentsInChildren<SequentialProcessor>(true));
             }
 
             List<IPuzzleSolveCondition> solveConditions = new List<IPuzzleSolveCondition>();

@@ -42,8 +42,7 @@ namespace Norvelix
             //if not set manually, get components from children.
             if(m_swapUnits.Count == 0)
             {
-                var temp = this.GetComponentsInChildren<SwapUnit>();
-                m_swapUnits = new List<SwapUnit>(temp);
+                m_swapUnits = new List<SwapUnit>(this.GetComponentsInChildren<SwapUnit>());
             }
 
             List<IPuzzleSolveCondition> solveConditions = new List<IPuzzleSolveCondition>();

@@ -43,8 +43,7 @@ namespace Norvelix
             for (int i = 0; i < m_toggleUnits.Count; i++)
             {
                 m_toggleUnits[i].Setup(this);
-                // The cast always succeeds, because ToggleUnit implements IPuzzleSolveCondition.
-                conditions.Add(m_toggleUnits[i] as IPuzzleSolveCondition);
+                conditions.Add(m_toggleUnits[i]);
             }
 
             m_puzzleChecker = GetComponent<IPuzzleChecker>();

@@ -32,8 +32,7 @@ namespace Norvelix
 
             if (null != m_sfxHighlight)
             {
-                var am = puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>();
-                m_sfxHighlight.Setup(am);
+                m_sfxHighlight.Setup(puzzleEntity.GetGameStarter().GetGameEngine().GetSystem<AudioManager>());
             }
         }
 

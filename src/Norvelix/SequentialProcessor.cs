@@ -38,8 +38,7 @@ namespace Norvelix
             // Units are taken from the children only when none were assigned by hand.
             if(m_sequenceUnits.Count == 0)
             {
-                var temp = this.GetComponentsInChildren<SequenceUnit>();
-                m_sequenceUnits = new List<SequenceUnit>(temp);
+                m_sequenceUnits = new List<SequenceUnit>(this.GetComponentsInChildren<SequenceUnit>());
             }
 
             for(int i = 0; i < m_sequenceUnits.Count; ++i)
@@ -112,9 +111,9 @@ namespace Norvelix
             // another batch apart from the last one.
             bool hasNext = false;
 
-            // A result of zero means the current batch is fully matched; any other value is only
-            // passed on to the listener.
-            if (result == 0)
+            // A fully matched batch moves on to the next one; any other result is only passed on
+            // to the listener.
+            if (result == BatchSequenceLogic.RESULT_BATCH_COMPLETE)
             {
                 //set up the next batch if you matched all the sequence
                 hasNext = m_batchSequenceLogic.SetNextBatch();

@@ -22,8 +22,7 @@ namespace Norvelix
 
         public void AddTransition(ITransitionable transitionable, string transitionId)
         {
-            TransitionTask task = new TransitionTask(transitionable, transitionId);
-            m_transitionLists.Add(task);
+            m_transitionLists.Add(new TransitionTask(transitionable, transitionId));
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace Norvelix
 
         public void AddTransition(ITransitionable transitionable, string transitionId)
         {
-            TransitionTask task = new TransitionTask(transitionable, transitionId);
-            m_transitionQueues.Enqueue(task);
+            m_transitionQueues.Enqueue(new TransitionTask(transitionable, transitionId));
         }
 
         /// <summary>
