@@ -364,11 +364,11 @@ public class GameScene {
 		return transitionable;
 	}
 
-	public static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha) {
+	public static TransitionCanvasGroup Fade (GameObject obj, string id, float alpha, float duration = 0.3f) {
 		TransitionCanvasGroup fade = obj.AddComponent<TransitionCanvasGroup>();
 		fade.m_transitionId = id;
 		fade.m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		fade.m_fadeData = new FadeData(alpha, new TweenData(0.3f));
+		fade.m_fadeData = new FadeData(alpha, new TweenData(duration));
 		return fade;
 	}
 

@@ -336,12 +336,7 @@ public class GameTests : GameSceneTest {
 			GameObject prefab = Resources.Load<GameObject>("PuzzlePrefabs/" + GameScene.TOGGLE_PUZZLE);
 			GameObject glow = Child(prefab, "Glow");
 			glow.AddComponent<CanvasGroup>();
-			Transitionable transitionable = glow.AddComponent<Transitionable>();
-			TransitionCanvasGroup fade = glow.AddComponent<TransitionCanvasGroup>();
-			fade.m_transitionId = "OnSolved";
-			fade.m_canvasGroup = glow.GetComponent<CanvasGroup>();
-			fade.m_fadeData = new FadeData(0f, new TweenData(1f));
-			transitionable.m_transitionObjects.Add(fade);
+			glow.AddComponent<Transitionable>().m_transitionObjects.Add(GameScene.Fade(glow, "OnSolved", 0f, 1f));
 			prefab.GetComponentsInChildren<PuzzleChecker>(true)[0].m_postTransitionableObjects.Add(glow);
 		});
 		m_scene.m_puzzleController.SwitchPuzzleEntity("attic_shutters");

@@ -57,11 +57,7 @@ public class ImageTests : EngineTest {
 
 	static void AddChangeable (GameObject prefab, string puzzleId) {
 		GameObject obj = Child(prefab, puzzleId);
-		TransitionCanvasGroup fade = obj.AddComponent<TransitionCanvasGroup>();
-		fade.m_transitionId = "Lit";
-		fade.m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		fade.m_fadeData = new FadeData(0.25f, new TweenData(0.2f));
-		obj.AddComponent<Transitionable>().m_transitionObjects.Add(fade);
+		obj.AddComponent<Transitionable>().m_transitionObjects.Add(GameScene.Fade(obj, "Lit", 0.25f, 0.2f));
 		ChangeableImage image = obj.AddComponent<ChangeableImage>();
 		image.m_puzzleEntityId = puzzleId;
 		image.m_onSolvedId = "Lit";

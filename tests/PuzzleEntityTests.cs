@@ -39,11 +39,8 @@ public class PuzzleEntityTests : EngineTest {
 	[Fact]
 	public void SolvedPuzzlePlaysItsPostTransitionThenSwitches () {
 		GameObject glow = Child(m_prefab, "Glow");
-		TransitionCanvasGroup fade = glow.AddComponent<TransitionCanvasGroup>();
-		fade.m_transitionId = "OnSolved";
-		fade.m_canvasGroup = glow.GetComponent<CanvasGroup>();
+		TransitionCanvasGroup fade = GameScene.Fade(glow, "OnSolved", 1f, 0.5f);
 		fade.m_canvasGroup.alpha = 0f;
-		fade.m_fadeData = new FadeData(1f, new TweenData(0.5f));
 		glow.AddComponent<Transitionable>().m_transitionObjects.Add(fade);
 		Checker(m_prefab).m_postTransitionableObjects.Add(glow);
 		Checker(m_prefab).m_switchToPuzzleEntityId = "attic_shutters";

@@ -23,11 +23,8 @@ public class SlideShowTests : EngineTest, ISlideShowListener {
 		m_show = root.AddComponent<SlideShowManager>();
 		for (int i = 0; i < slides; i++) {
 			GameObject slide = Child(root, "Slide" + i);
-			TransitionCanvasGroup fade = slide.AddComponent<TransitionCanvasGroup>();
-			fade.m_transitionId = "OnSlide";
-			fade.m_canvasGroup = slide.GetComponent<CanvasGroup>();
+			TransitionCanvasGroup fade = GameScene.Fade(slide, "OnSlide", 1f, 1f);
 			fade.m_canvasGroup.alpha = 0f;
-			fade.m_fadeData = new FadeData(1f, new TweenData(1f));
 			slide.AddComponent<Transitionable>().m_transitionObjects.Add(fade);
 			m_show.m_slideObjects.Add(slide);
 		}
